@@ -124,7 +124,7 @@ namespace RALVIRIX.ME1.src
                 node.Nodes.Clear();
 
                 //ノード下のディレクトリ
-                DirectoryInfo nodeDirInfo = new DirectoryInfo(node.FullPath);
+                DirectoryInfo nodeDirInfo = (DirectoryInfo)node.Tag;
                 DirectoryInfo[] distfloders = nodeDirInfo.GetDirectories();
 
                 foreach (DirectoryInfo distfloder in distfloders)
@@ -624,10 +624,10 @@ namespace RALVIRIX.ME1.src
                     // listed is the one selected when the pause ends, not when this method was
                     // called.
                     Thread.Sleep(500);
-                    // Node texts are directory names, so FullPath rebuilds a file system path. A
-                    // drive's text already ends in a backslash: drive C:\ with a child Photos
-                    // gives C:\\Photos, which the System.IO calls here accept.
-                    string dirPath = this.treDirectory.SelectedNode.FullPath;
+                    // Each node holds its DirectoryInfo, whose full name is the folder's path.
+                    // FullPath joins the node texts with a backslash, which gives no valid path
+                    // under a root named "/".
+                    string dirPath = ((DirectoryInfo)this.treDirectory.SelectedNode.Tag).FullName;
                     //ファイル名取得
                     string[] pattern = { "*.jpg", "*.jpeg", "*.mov" };
                     string[] fileNames = this.GetFileNames(dirPath, pattern);

@@ -303,8 +303,7 @@ namespace RALVIRIX.ME1.exif
 
             try
             {
-                file = new FileStream(fileName, FileMode.Open, FileAccess.Read);        // 物理的なファイルの状態を反映しない払い出しを抑制する
-                image = Image.FromStream(file);
+                image = Image.FromFile(fileName);       // ストリームからではExif情報が取れない環境がある
 
                 int[] ids = image.PropertyIdList;
                 int exifIndex = Array.IndexOf<int>(ids, exifTag);
@@ -323,6 +322,10 @@ namespace RALVIRIX.ME1.exif
             catch (IOException)
             {
                 // ダイアログが表示されていたら無視します
+            }
+            catch (OutOfMemoryException)
+            {
+                // 画像として読めないファイルは無視します
             }
             finally
             {
@@ -348,7 +351,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="baseSize">ベースとする大きさ</param>
         /// <param name="imageSize">調整する大きさ</param>
         /// <returns>調整後の大きさ</returns>
-        private static Size AdjustImageSize(Size baseSize, Size imageSize)
+        internal static Size AdjustImageSize(Size baseSize, Size imageSize)
         {
             Size ret = new Size();
             // Uses the smaller of the two scale factors. For example, base 160x120 and image
