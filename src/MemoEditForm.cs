@@ -147,6 +147,9 @@ namespace RALVIRIX.ME1.src
                 }
 
                 // 先頭を選択状態にする
+                // The list's window is made first: before it exists the selection event can come
+                // while SelectedItems is still empty, which would leave the edit boxes blank.
+                IntPtr handle = lvwMemoInfo.Handle;
                 lvwMemoInfo.Items[0].Selected = true;
             }
         }

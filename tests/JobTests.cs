@@ -230,9 +230,7 @@ namespace ME1.Tests
             MemoData data = Common.isMovFile(path) ? MovMng.GetMemoData(path) : JpegMng.GetMemoData(path);
             MemoEditForm form = new MemoEditForm(data);
             form.Show();
-            ListView list = TestFiles.Field<ListView>(form, "lvwMemoInfo");
-            list.Items[entry].Selected = false;
-            list.Items[entry].Selected = true;
+            TestFiles.Field<ListView>(form, "lvwMemoInfo").Items[entry].Selected = true;
             return form;
         }
 

@@ -215,12 +215,12 @@ namespace RALVIRIX.ME1.exif
         /// </summary>
         internal static void CreateWaveFile(List<Segment> segments)
         {
-            Directory.CreateDirectory(Settings.Default.TmpDirPath);
             FileStream wave = null;
             int index = -1;
 
             try
             {
+                Directory.CreateDirectory(Settings.Default.TmpDirPath);
                 foreach (Segment segment in segments)
                 {
                     byte[] media = null;
@@ -246,6 +246,14 @@ namespace RALVIRIX.ME1.exif
                         wave.Write(media, 4, size);
                     }
                 }
+            }
+            catch (IOException)
+            {
+                // 書けない場合は再生時にエラーとなる
+            }
+            catch (UnauthorizedAccessException)
+            {
+                // 書けない場合は再生時にエラーとなる
             }
             finally
             {
