@@ -24,13 +24,6 @@ namespace ME1.Tests
         private readonly string _dir = TestFiles.NewFolder();
         private readonly ThumbItemMng _items = ThumbItemMng.GetInstance();
 
-        private string Write(string name, byte[] data)
-        {
-            string path = Path.Combine(_dir, name);
-            File.WriteAllBytes(path, data);
-            return path;
-        }
-
         [Fact]
         public void StartShowsTheDrivesAndTheFileMenuFollowsTheSelectionUntilExit()
         {
@@ -49,7 +42,7 @@ namespace ME1.Tests
                 Assert.Equal(tree.Nodes.Count + 1, TestFiles.Field<ImageList>(form, "lstDirectoryIcon").Images.Count);
 
                 _items.Clear();
-                _items.AddRange(new[] { Write("a.jpg", TestFiles.Photo()) });
+                _items.AddRange(new[] { TestFiles.Write(_dir, "a.jpg", TestFiles.Photo()) });
                 TestFiles.Call(form, "FileMenu_Click", null, EventArgs.Empty);
                 Assert.False(TestFiles.Field<ToolStripMenuItem>(form, "PrintMenuItem").Enabled);
                 _items.SelectAll();
@@ -64,9 +57,9 @@ namespace ME1.Tests
         [Fact]
         public void BrowseLoadsTilesAndAClickSelectsOne()
         {
-            string photo = Write("a.jpg", TestFiles.Photo());
-            string movie = Write("b.mov", TestFiles.Movie(new byte[64]));
-            string plain = Write("c.jpg", TestFiles.Photo(memo: false, gps: false));
+            string photo = TestFiles.Write(_dir, "a.jpg", TestFiles.Photo());
+            string movie = TestFiles.Write(_dir, "b.mov", TestFiles.Movie(new byte[64]));
+            string plain = TestFiles.Write(_dir, "c.jpg", TestFiles.Photo(memo: false, gps: false));
             _items.Clear();
             _items.AddRange(new[] { photo, movie, plain });
 
@@ -96,15 +89,15 @@ namespace ME1.Tests
         {
             string place = "N:35°39' 29.16\" E:139°44' 28.8\" ";
             Assert.Equal(new[] { place, "WGS-84", "ME1 test", new DateTime(2026, 12, 14, 9, 30, 15).ToString() },
-                         GpsRows(Write("a.jpg", TestFiles.Photo())));
+                         GpsRows(TestFiles.Write(_dir, "a.jpg", TestFiles.Photo())));
             Assert.Equal(new[] { place, "WGS-84", "ME1 test", "2026:12:14 09:30:15" },
-                         GpsRows(Write("b.mov", TestFiles.Movie(new byte[8]))));
+                         GpsRows(TestFiles.Write(_dir, "b.mov", TestFiles.Movie(new byte[8]))));
         }
 
         [Fact]
         public void MemoEditorSavesTheEditedEntryIntoTheFile()
         {
-            string photo = Write("a.jpg", TestFiles.Photo(wave: TestFiles.Wave(200)));
+            string photo = TestFiles.Write(_dir, "a.jpg", TestFiles.Photo(wave: TestFiles.Wave(200)));
             using (MemoEditForm form = OpenEditor(photo, 0))
             {
                 ListView list = TestFiles.Field<ListView>(form, "lvwMemoInfo");
@@ -122,7 +115,7 @@ namespace ME1.Tests
         [Fact]
         public void MemoEditorSavesNonAsciiTextInTheCulturesEncoding()
         {
-            string movie = Write("b.mov", TestFiles.Movie(new byte[8]));
+            string movie = TestFiles.Write(_dir, "b.mov", TestFiles.Movie(new byte[8]));
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("ja-JP");
             try
@@ -145,7 +138,7 @@ namespace ME1.Tests
         public void VoiceMemoPlaysFromTheEditorAndStops()
         {
             Settings.Default.TmpDirPath = Path.Combine(_dir, "tmp");
-            string photo = Write("a.jpg", TestFiles.Photo(wave: TestFiles.Wave(200)));
+            string photo = TestFiles.Write(_dir, "a.jpg", TestFiles.Photo(wave: TestFiles.Wave(200)));
             using (MemoEditForm form = OpenEditor(photo, 1))
             {
                 Button play = TestFiles.Field<Button>(form, "btnPlaySound");
@@ -167,7 +160,7 @@ namespace ME1.Tests
         {
             Settings.Default.PrintImageNum = 2;
             Settings.Default.TitleFont = new Font(FontFamily.GenericSansSerif, 8);
-            var files = new[] { Write("a.jpg", TestFiles.Photo()), Write("b.mov", TestFiles.Movie(new byte[8])), Write("c.jpg", TestFiles.Photo()) };
+            var files = new[] { TestFiles.Write(_dir, "a.jpg", TestFiles.Photo()), TestFiles.Write(_dir, "b.mov", TestFiles.Movie(new byte[8])), TestFiles.Write(_dir, "c.jpg", TestFiles.Photo()) };
             PrintPageMng pages = new PrintPageMng(files.Select(v => new MemoData { FullPath = v }).ToList());
             pages.ClearImageIndex();
 

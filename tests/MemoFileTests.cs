@@ -20,17 +20,10 @@ namespace ME1.Tests
     {
         private readonly string _dir = TestFiles.NewFolder();
 
-        private string Write(string name, byte[] data)
-        {
-            string path = Path.Combine(_dir, name);
-            File.WriteAllBytes(path, data);
-            return path;
-        }
-
         [Fact]
         public void PhotoMemoDataHasEntriesVoiceFlagsAndGps()
         {
-            string photo = Write("a.jpg", TestFiles.Photo(wave: TestFiles.Wave(500)));
+            string photo = TestFiles.Write(_dir, "a.jpg", TestFiles.Photo(wave: TestFiles.Wave(500)));
             var data = JpegMng.GetMemoData(photo);
 
             Assert.Equal(2, data.EntryNum);
@@ -44,7 +37,7 @@ namespace ME1.Tests
         [Fact]
         public void PhotoWithoutMemoHasNoEntriesAndCannotBeSaved()
         {
-            string plain = Write("plain.jpg", TestFiles.Photo(memo: false, gps: false));
+            string plain = TestFiles.Write(_dir, "plain.jpg", TestFiles.Photo(memo: false, gps: false));
             byte[] before = File.ReadAllBytes(plain);
             var data = JpegMng.GetMemoData(plain);
 
@@ -59,7 +52,7 @@ namespace ME1.Tests
         [Fact]
         public void PhotoSaveRewritesOnlyTheMemoSegment()
         {
-            string photo = Write("a.jpg", TestFiles.Photo(wave: TestFiles.Wave(500)));
+            string photo = TestFiles.Write(_dir, "a.jpg", TestFiles.Photo(wave: TestFiles.Wave(500)));
             byte[] before = File.ReadAllBytes(photo);
             int memoAt = TestFiles.IndexOf(before, new byte[] { 0xFF, 0xE5 });
             int memoEnd = memoAt + 2 + (before[memoAt + 2] << 8 | before[memoAt + 3]);
@@ -83,7 +76,7 @@ namespace ME1.Tests
         [Fact]
         public void SaveFailsWhileTheFileIsInUse()
         {
-            string photo = Write("a.jpg", TestFiles.Photo());
+            string photo = TestFiles.Write(_dir, "a.jpg", TestFiles.Photo());
             var data = JpegMng.GetMemoData(photo);
 
             using (new FileStream(photo, FileMode.Open, FileAccess.Read, FileShare.Read))
@@ -97,7 +90,7 @@ namespace ME1.Tests
         public void MovieSaveKeepsTheMediaAndResizesItsBoxes()
         {
             byte[] media = Enumerable.Range(0, 3000).Select(i => (byte)(i * 7)).ToArray();
-            string movie = Write("m.mov", TestFiles.Movie(media, TestFiles.Wave(300)));
+            string movie = TestFiles.Write(_dir, "m.mov", TestFiles.Movie(media, TestFiles.Wave(300)));
             var memo = new List<string[]> { new[] { "Place", "Kyoto" }, new[] { "Who", "Hanako and Taro" } };
 
             Assert.True(MovMng.SaveMemo(MovMng.GetMemoData(movie), memo));
@@ -117,7 +110,7 @@ namespace ME1.Tests
         [Fact]
         public void MovieGivesGpsDateAndThumbnailOrNothingWithoutMemoBox()
         {
-            string movie = Write("m.mov", TestFiles.Movie(new byte[100]));
+            string movie = TestFiles.Write(_dir, "m.mov", TestFiles.Movie(new byte[100]));
 
             GpsInfo info = MovMng.GetGpsInfo(movie);
             Assert.Equal("N:35°39' 29.16\" E:139°44' 28.8\" ", info.placeInfo);
@@ -128,7 +121,7 @@ namespace ME1.Tests
             Assert.Equal(new Size(150, 112), MovMng.GetThumbnail(movie, new Size(150, 150)).Size);
 
             byte[] bare = File.ReadAllBytes(movie);
-            string noMemo = Write("bare.mov", bare.Take(TestFiles.IndexOf(bare, Encoding.ASCII.GetBytes("udta")) - 4).ToArray());
+            string noMemo = TestFiles.Write(_dir, "bare.mov", bare.Take(TestFiles.IndexOf(bare, Encoding.ASCII.GetBytes("udta")) - 4).ToArray());
             Assert.Null(MovMng.GetThumbnail(noMemo, new Size(150, 150)));
             Assert.Null(MovMng.GetDateTimeOriginal(noMemo));
             Assert.Equal(0, MovMng.GetMemoData(noMemo).EntryNum);
@@ -138,7 +131,7 @@ namespace ME1.Tests
         public void VoiceMemoIsJoinedIntoAWaveFileThatPlays()
         {
             byte[] wave = TestFiles.Wave(700);
-            string photo = Write("a.jpg", TestFiles.Photo(wave: wave));
+            string photo = TestFiles.Write(_dir, "a.jpg", TestFiles.Photo(wave: wave));
             Settings.Default.TmpDirPath = Path.Combine(_dir, "tmp");
             string file = Path.Combine(Settings.Default.TmpDirPath, Settings.Default.WaveFileName + "0.wav");
 

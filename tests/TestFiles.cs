@@ -24,6 +24,13 @@ namespace ME1.Tests
             return dir;
         }
 
+        public static string Write(string dir, string name, byte[] data)
+        {
+            string path = Path.Combine(dir, name);
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+
         public static byte[] Jpeg(int width, int height, Color color)
         {
             using (Bitmap bmp = new Bitmap(width, height))

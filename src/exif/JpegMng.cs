@@ -29,7 +29,7 @@ namespace RALVIRIX.ME1.exif
         /// <returns>メモ情報(メモが無い場合 EntryNum 0)</returns>
         public static MemoData GetMemoData(string fileName)
         {
-            return GetMemoData(fileName, ReadSegments(fileName));
+            return GetMemoData(fileName, ReadSegments(fileName, v => 0));
         }
 
         /// <summary>
@@ -50,27 +50,12 @@ namespace RALVIRIX.ME1.exif
         /// <returns>成功時true,失敗時false</returns>
         public static bool SaveMemo(MemoData data, List<string[]> memo)
         {
-            try
+            return SaveFile(data.FullPath, fileData =>
             {
-                byte[] fileData = File.ReadAllBytes(data.FullPath);
                 int seekHead = 0;
                 List<Segment> segments = ReadSegments(fileData, ref seekHead);
-                if (!SetMemo(segments, data, memo))
-                {
-                    return false;
-                }
-
-                WriteFile(data.FullPath, ReplaceData(fileData, segments, 0, seekHead));
-                return true;
-            }
-            catch (IOException)
-            {
-                return false;
-            }
-            catch (UnauthorizedAccessException)
-            {
-                return false;
-            }
+                return SetMemo(segments, data, memo) ? ReplaceData(fileData, segments, 0, seekHead) : null;
+            });
         }
 
         /// <summary>
@@ -79,7 +64,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="fileName">ファイル名</param>
         public static void CreateWaveFile(string fileName)
         {
-            CreateWaveFile(ReadSegments(fileName));
+            CreateWaveFile(ReadSegments(fileName, v => 0));
         }
 
         /// <summary>
@@ -107,12 +92,15 @@ namespace RALVIRIX.ME1.exif
         /// <summary>
         /// ファイルを読み込みセグメントに分ける(読めない場合は空)
         /// </summary>
-        private static List<Segment> ReadSegments(string fileName)
+        /// <param name="fileName">ファイル名</param>
+        /// <param name="getStart">ファイルデータからセグメント列の位置を返す(無い場合 -1)</param>
+        internal static List<Segment> ReadSegments(string fileName, Func<byte[], int> getStart)
         {
             try
             {
-                int seekHead = 0;
-                return ReadSegments(File.ReadAllBytes(fileName), ref seekHead);
+                byte[] fileData = File.ReadAllBytes(fileName);
+                int seekHead = getStart(fileData);
+                return (seekHead < 0) ? new List<Segment>() : ReadSegments(fileData, ref seekHead);
             }
             catch (IOException)
             {
@@ -279,14 +267,35 @@ namespace RALVIRIX.ME1.exif
         }
 
         /// <summary>
-        /// ファイルを書き換える(開けない場合は切り詰めずに例外)
+        /// ファイルを読み、change が返すデータで書き換える。開けない場合は切り詰めない
         /// </summary>
-        internal static void WriteFile(string fileName, byte[] data)
+        /// <param name="fileName">ファイル名</param>
+        /// <param name="change">ファイルデータから書き換え後のデータを作る(書き換えない場合 null)</param>
+        /// <returns>書き換えた場合true</returns>
+        internal static bool SaveFile(string fileName, Func<byte[], byte[]> change)
         {
-            using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Write))
+            try
             {
-                stream.Write(data, 0, data.Length);
-                stream.SetLength(data.Length);
+                byte[] data = change(File.ReadAllBytes(fileName));
+                if (data == null)
+                {
+                    return false;
+                }
+
+                using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Write))
+                {
+                    stream.Write(data, 0, data.Length);
+                    stream.SetLength(data.Length);
+                }
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
             }
         }
 

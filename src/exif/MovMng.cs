@@ -122,16 +122,15 @@ namespace RALVIRIX.ME1.exif
         /// <returns>成功時true,失敗時false</returns>
         public static bool SaveMemo(MemoData data, List<string[]> memo)
         {
-            try
+            return JpegMng.SaveFile(data.FullPath, fileData =>
             {
-                byte[] fileData = File.ReadAllBytes(data.FullPath);
                 int moovPos;
                 int udtaPos = FindUdta(fileData, out moovPos);
                 int seekHead = udtaPos + 4;
                 List<Segment> segments = (udtaPos < 0) ? new List<Segment>() : JpegMng.ReadSegments(fileData, ref seekHead);
                 if (!JpegMng.SetMemo(segments, data, memo))
                 {
-                    return false;
+                    return null;
                 }
 
                 // 差分だけ moov、udta、その子のボックスサイズを変える
@@ -140,17 +139,8 @@ namespace RALVIRIX.ME1.exif
                 AddBoxSize(newData, moovPos, diff);
                 AddBoxSize(newData, udtaPos, diff);
                 AddBoxSize(newData, udtaPos + 8, diff);
-                JpegMng.WriteFile(data.FullPath, newData);
-                return true;
-            }
-            catch (IOException)
-            {
-                return false;
-            }
-            catch (UnauthorizedAccessException)
-            {
-                return false;
-            }
+                return newData;
+            });
         }
 
         /// <summary>
@@ -183,21 +173,13 @@ namespace RALVIRIX.ME1.exif
         /// </summary>
         private static List<Segment> ReadSegments(string fileName)
         {
-            try
+            return JpegMng.ReadSegments(fileName, fileData =>
             {
-                byte[] fileData = File.ReadAllBytes(fileName);
                 int moovPos;
-                int seekHead = FindUdta(fileData, out moovPos) + 4;
-                return (seekHead < 4) ? new List<Segment>() : JpegMng.ReadSegments(fileData, ref seekHead);
-            }
-            catch (IOException)
-            {
-                return new List<Segment>();
-            }
-            catch (UnauthorizedAccessException)
-            {
-                return new List<Segment>();
-            }
+                int udtaPos = FindUdta(fileData, out moovPos);
+                // udta のタイプの位置から読む(DummySegment が2つのボックスヘッダをまとめる)
+                return (udtaPos < 0) ? -1 : udtaPos + 4;
+            });
         }
 
         /// <summary>
