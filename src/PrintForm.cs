@@ -117,12 +117,7 @@ namespace RALVIRIX.ME1.src
             if (rdbDirIsTitle.Checked)
             {
                 rdbSetTitle.Checked = false;
-                // Paths of three characters or fewer leave the title text as it is. Longer ones
-                // lose their third character.
-                if (3 < _data.NodePath.Length)
-                {
-                    txtTitle.Text = _data.NodePath.Remove(2, 1);
-                }
+                txtTitle.Text = _data.NodePath;
             }
             else
             {
@@ -461,12 +456,7 @@ namespace RALVIRIX.ME1.src
                 rdbSetTitle.Checked = false;
                 txtTitle.ReadOnly = true;
                 // ツリー構造からを取得
-                if (3 < _data.NodePath.Length)
-                {
-                    // Same path-to-title rule as in InitConponentState. The text box is read-only
-                    // in this mode.
-                    txtTitle.Text = _data.NodePath.Remove(2, 1);
-                }
+                txtTitle.Text = _data.NodePath;
             }
         }
 

@@ -255,13 +255,6 @@ namespace RALVIRIX.ME1.src
 			{
 				if (isPrintTitle)
 				{
-					if (_property.IsDirTitle)
-					{
-						if (3 < title.Length)
-						{
-							title = title.Remove(2, 1);
-						}
-					}
 					g.DrawString(title, titleFont, Brushes.Black, baseRect.X, baseRect.Y);
 					drawNextY = (int)g.MeasureString(title, titleFont).Height;
 				}

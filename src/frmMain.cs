@@ -325,7 +325,7 @@ namespace RALVIRIX.ME1.src
                 }
                 else
                 {
-                    Settings.Default.NodePath = this.treDirectory.SelectedNode.FullPath;
+                    Settings.Default.NodePath = ((DirectoryInfo)this.treDirectory.SelectedNode.Tag).FullName;
                 }
                 Settings.Default.TitleName = Settings.Default.NodePath;
                 Settings.Default.Save();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -25,8 +26,14 @@ namespace ME1.Tests
         private readonly ThumbItemMng _items = ThumbItemMng.GetInstance();
 
         [Fact]
-        public void StartShowsTheDrivesAndTheFileMenuFollowsTheSelectionUntilExit()
+        public void StartShowsTheDrivesAndTheFileMenuAndPrintTitleFollowTheSelectionUntilExit()
         {
+            // a new user's settings: each holds its default value
+            foreach (SettingsProperty property in Settings.Default.Properties)
+            {
+                Settings.Default.PropertyValues.Remove(property.Name);
+                Settings.Default.PropertyValues.Add(new SettingsPropertyValue(property));
+            }
             // Program.Main on a thread of its own, as the program starts
             Thread ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(typeof(frmMain).Assembly.Location));
             ui.SetApartmentState(ApartmentState.STA);
@@ -49,8 +56,25 @@ namespace ME1.Tests
                 TestFiles.Call(form, "FileMenu_Click", null, EventArgs.Empty);
                 Assert.True(TestFiles.Field<ToolStripMenuItem>(form, "PreviewMenuItem").Enabled);
 
-                TestFiles.Call(form, "ExitMenuItem_Click", null, EventArgs.Empty);
+                // the selected folder titles the pages, and the settings are saved with their values
+                TreeNode node = tree.Nodes[0];
+                foreach (string name in _dir.Split(Path.DirectorySeparatorChar).Skip(1))
+                {
+                    node.Expand();
+                    node = node.Nodes.Cast<TreeNode>().Single(v => v.Text == name);
+                }
+                tree.SelectedNode = node;
+                TestFiles.Call(form, "CreatePrintPage");
+                using (PrintForm print = new PrintForm(new PrintDocument(), delegate { }))
+                {
+                    Assert.Equal(_dir, TestFiles.Field<TextBox>(print, "txtTitle").Text);
+                }
             });
+            Assert.Equal("/tmp/ME1", Settings.Default.TmpDirPath);
+            Assert.Equal(Color.Black, Settings.Default.MemoTextColor);
+            WaitFor(() => !TestFiles.Field<bool>(form, "_isDrawThumbnail"));
+
+            form.Invoke((MethodInvoker)delegate { TestFiles.Call(form, "ExitMenuItem_Click", null, EventArgs.Empty); });
             Assert.True(ui.Join(5000));
         }
 
