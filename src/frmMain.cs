@@ -314,6 +314,10 @@ namespace RALVIRIX.ME1.src
         /// </summary>
         private void CreatePrintPage()
         {
+            // A preview control leaves its previewing controller in the document under Mono;
+            // each print and preview starts from a plain one.
+            this.pdcPrintDoc.PrintController = new StandardPrintController();
+
             //印刷タイトルの指定
             if (Settings.Default.IsDirTitle == true)
             {
@@ -445,8 +449,15 @@ namespace RALVIRIX.ME1.src
             if (0 < files.Length)
             {
                 // Only the first selected file is opened, by the shell with its associated
-                // program.
-                Process.Start(files[0]);
+                // program (on Linux by xdg-open).
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    Process.Start("xdg-open", "\"" + files[0] + "\"");
+                }
+                else
+                {
+                    Process.Start(files[0]);
+                }
             }
             return;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Globalization;
@@ -26,7 +27,7 @@ namespace ME1.Tests
         private readonly ThumbItemMng _items = ThumbItemMng.GetInstance();
 
         [Fact]
-        public void StartShowsTheDrivesAndTheFileMenuAndPrintTitleFollowTheSelectionUntilExit()
+        public void StartShowsTheDrivesAndTheFileMenuOpensAndPrintsTheSelectionUntilExit()
         {
             // a new user's settings: each holds its default value
             foreach (SettingsProperty property in Settings.Default.Properties)
@@ -52,9 +53,17 @@ namespace ME1.Tests
                 _items.AddRange(new[] { TestFiles.Write(_dir, "a.jpg", TestFiles.Photo()) });
                 TestFiles.Call(form, "FileMenu_Click", null, EventArgs.Empty);
                 Assert.False(TestFiles.Field<ToolStripMenuItem>(form, "PrintMenuItem").Enabled);
+                // File > Open hands the first selected file to xdg-open, here one that records it
+                File.WriteAllText(Path.Combine(_dir, "xdg-open"), "#!/bin/sh\necho \"$@\" >> " + _dir + "/opened\n");
+                Process.Start("chmod", "+x " + _dir + "/xdg-open").WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", _dir + ":" + Environment.GetEnvironmentVariable("PATH"));
+                TestFiles.Call(form, "OpenMenuItem_Click", null, EventArgs.Empty);
                 _items.SelectAll();
                 TestFiles.Call(form, "FileMenu_Click", null, EventArgs.Empty);
                 Assert.True(TestFiles.Field<ToolStripMenuItem>(form, "PreviewMenuItem").Enabled);
+                TestFiles.Call(form, "OpenMenuItem_Click", null, EventArgs.Empty);
+                WaitFor(() => File.Exists(Path.Combine(_dir, "opened")));
+                Assert.Equal(_items.GetSelectedFiles()[0] + "\n", File.ReadAllText(Path.Combine(_dir, "opened")));
 
                 // the selected folder titles the pages, and the settings are saved with their values
                 TreeNode node = tree.Nodes[0];
@@ -64,7 +73,11 @@ namespace ME1.Tests
                     node = node.Nodes.Cast<TreeNode>().Single(v => v.Text == name);
                 }
                 tree.SelectedNode = node;
+                // a preview leaves its controller in the document; the next page making puts back one that prints
+                PrintDocument document = TestFiles.Field<PrintDocument>(form, "pdcPrintDoc");
+                document.PrintController = new PreviewPrintController();
                 TestFiles.Call(form, "CreatePrintPage");
+                Assert.False(document.PrintController.IsPreview);
                 using (PrintForm print = new PrintForm(new PrintDocument(), delegate { }))
                 {
                     Assert.Equal(_dir, TestFiles.Field<TextBox>(print, "txtTitle").Text);
