@@ -298,7 +298,6 @@ namespace RALVIRIX.ME1.exif
             // unreadable image or an IO failure.
             PropertyItem ret = null;
 
-            FileStream file = null;
             Image image = null;
 
             try
@@ -329,16 +328,9 @@ namespace RALVIRIX.ME1.exif
             }
             finally
             {
-                // The image is disposed before its stream, because the image may still read from
-                // the stream while it is alive.
                 if(null != image)
                 {
                     image.Dispose();
-                }
-
-                if(null != file)
-                {
-                    file.Dispose();
                 }
             }
 
