@@ -77,9 +77,9 @@ namespace RALVIRIX.ME1.src
             set 
             { 
                 this._memo = value;
-                // Each entry must have at least two elements that are not null. The flag is set
-                // only to true here and is never cleared, so assigning an all-empty list later
-                // leaves an earlier true in place.
+                // Each entry must have at least two elements that are not null. The flag is worked
+                // out afresh for each list, so an all-empty list clears it.
+                _hasMemoInfo = false;
                 foreach (string[] str in _memo)
                 {
                     if (0 < str[0].Length || 0 < str[1].Length)

@@ -119,7 +119,7 @@ namespace RALVIRIX.ME1.src
             if (_data.SoundInfo == null || _data.SoundInfo.Count == 0)
             {
                 // With no sound data every row gets icon 0 (space_ic.ico); with sound data a true
-                // entry gets icon 1 (sound_fl.ico).
+                // entry gets icon 1 (sound_fl.ico), and rows past the sound data get icon 0.
                 isSoundMemo = false;
             }
 
@@ -136,7 +136,7 @@ namespace RALVIRIX.ME1.src
                     lvwMemoInfo.Items.Add(_data.Memo[i][0]);
                     lvwMemoInfo.Items[i].SubItems.Add(_data.Memo[i][1]);
 
-                    if (isSoundMemo)
+                    if (isSoundMemo && i < _data.SoundInfo.Count)
                     {
                         lvwMemoInfo.Items[i].ImageIndex = _data.SoundInfo[i] ? 1 : 0;
                     }
@@ -437,7 +437,9 @@ namespace RALVIRIX.ME1.src
             // 再生中だった場合
             if (_isPlaySound)
             {
-                // A memo that is still playing is stopped when the selection changes.
+                // A memo that is still playing is stopped when the selection changes, and the
+                // button offers playing again.
+                btnPlaySound.Text = RALVIRIX.ME1.Properties.Resources.WAV_PLAY;
                 if (Common.isMovFile(_data.FullPath))
                 {
                     // 動画の場合

@@ -155,6 +155,7 @@ namespace RALVIRIX.ME1.src
             this.cmbPageNum.AccessibleName = null;
             resources.ApplyResources(this.cmbPageNum, "cmbPageNum");
             this.cmbPageNum.BackgroundImage = null;
+            this.cmbPageNum.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbPageNum.Font = null;
             this.cmbPageNum.FormattingEnabled = true;
             this.cmbPageNum.Items.AddRange(new object[] {

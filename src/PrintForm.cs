@@ -67,8 +67,8 @@ namespace RALVIRIX.ME1.src
 
             int selectCount = _thumbItemMng.GetSelectedFiles().Length;
             // PrintImageNum must not be 0, or this division throws. Example: 7 images at 4 per
-            // page gives 7 / 4 + 1 = 2 pages.
-            _printPageNum = (selectCount / _data.PrintImageNum) + 1;
+            // page give (7 + 3) / 4 = 2 pages, and 8 images give 2 pages too.
+            _printPageNum = (selectCount + _data.PrintImageNum - 1) / _data.PrintImageNum;
 
 
             SetVisiblePrintPreview();
@@ -133,7 +133,7 @@ namespace RALVIRIX.ME1.src
         /// </summary>
         private void SaveProperties()
         {
-            // cmbPageNum is editable, so text that is not an integer throws FormatException here.
+            // cmbPageNum is a drop-down list, so its text is always one of its items.
             _data.PrintImageNum = int.Parse(cmbPageNum.Text);
             _data.IsPrintFileName = chkPrintFileName.Checked;
             _data.IsPrintFrame = chkPrintImgFrame.Checked;
@@ -321,7 +321,7 @@ namespace RALVIRIX.ME1.src
             this.SaveProperties();
             _data.ReadDefault();
             string[] selectFiles = _thumbItemMng.GetSelectedFiles();
-            _printPageNum = (selectFiles.Length / _data.PrintImageNum) + 1;
+            _printPageNum = (selectFiles.Length + _data.PrintImageNum - 1) / _data.PrintImageNum;
             // The preview returns to the first page, which matches the Prev/Next state that
             // InitButtonEnable sets.
             ppcPrintPreview.StartPage = 0;
@@ -372,9 +372,9 @@ namespace RALVIRIX.ME1.src
                 this.btnPrev.Enabled = true;
             }
 
-            // Next is disabled when StartPage + 2 reaches the page count. Example: with 3 pages,
-            // moving to page 1 gives 1 + 2 = 3, which disables it.
-            if (_printPageNum <= ppcPrintPreview.StartPage + 2)
+            // Next is disabled when StartPage + 1 reaches the page count. Example: with 3 pages,
+            // moving to page 2 gives 2 + 1 = 3, which disables it.
+            if (_printPageNum <= ppcPrintPreview.StartPage + 1)
             {
                 this.btnNext.Enabled = false;
             }

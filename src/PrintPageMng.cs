@@ -103,7 +103,11 @@ namespace RALVIRIX.ME1.src
 						{
 							try
 							{
-								img = Image.FromStream(fs);
+								// 描画の前にストリームを閉じるので、読み込んだ画像を複製して使う
+								using (Image src = Image.FromStream(fs))
+								{
+									img = new Bitmap(src);
+								}
 							}
 							catch (ArgumentException)
 							{
@@ -122,7 +126,7 @@ namespace RALVIRIX.ME1.src
 					//画像枠の描画
 					if (Settings.Default.IsPrintFrame)
 					{
-						e.Graphics.DrawRectangle(new Pen(Brushes.Black), drawRect);
+						e.Graphics.DrawRectangle(Pens.Black, drawRect);
 					}
 
 					//ファイル名の描画
@@ -183,6 +187,7 @@ namespace RALVIRIX.ME1.src
 						}
 					}
 
+					font.Dispose();
 					_imgIdx++;
 					printImageidx++;
 				}
@@ -265,7 +270,7 @@ namespace RALVIRIX.ME1.src
 					drawNextY = (int)sz.Height;
 				}
 
-				Pen p = new Pen(Brushes.Black);
+				Pen p = Pens.Black;
 
 				baseRect.Y = baseRect.Y + drawNextY + 5;
 				baseRect.Height = baseRect.Height - (drawNextY + 5);
@@ -294,6 +299,7 @@ namespace RALVIRIX.ME1.src
 				int drawY = (int)(baseRect.Y + baseRect.Height - sz.Height);
 
 				g.DrawString(text, printFont, Brushes.Black, drawX, drawY);
+				printFont.Dispose();
 
 				baseRect.Height = baseRect.Height - (int)sz.Height;
 			}

@@ -184,6 +184,12 @@ namespace RALVIRIX.ME1.src
                 // _isLoad false forces a fresh read even if a bitmap is already held.
                 if ((_thumbnail == null) || (_isLoad == false))
                 {
+                    // 読み直す前に前のサムネイルを破棄する
+                    if (_thumbnail != null)
+                    {
+                        _thumbnail.Dispose();
+                    }
+
                     // サムネイル取得（1回目呼び出し時のみ処理を呼ぶ）
                     if (Common.isMovFile(Data.FullPath) == true)
                     {
@@ -205,7 +211,11 @@ namespace RALVIRIX.ME1.src
                             {
                                 try
                                 {
-                                    _thumbnail = (Bitmap)Bitmap.FromStream(fs);
+                                    // ストリームを閉じた後も描画できるように複製する
+                                    using (Image image = Image.FromStream(fs))
+                                    {
+                                        _thumbnail = new Bitmap(image);
+                                    }
                                 }
                                 catch (ArgumentException e)
                                 {

@@ -5,7 +5,8 @@ namespace RALVIRIX.ME1.src
 {
     /// <summary>
     /// Declares shell32's SHGetFileInfo. With SHGFI_ICON and SHGFI_SMALLICON it fills hIcon in the
-    /// SHFILEINFO passed by ref; cbSizeFileInfo must be that structure's marshalled size.
+    /// SHFILEINFO passed by ref; cbSizeFileInfo must be that structure's marshalled size. That icon
+    /// is released with user32's DestroyIcon.
     /// </summary>
     class Win32
     {
@@ -19,5 +20,8 @@ namespace RALVIRIX.ME1.src
                                                   ref SHFILEINFO psfi,
                                                   uint cbSizeFileInfo,
                                                   uint uFlags);
+
+        [DllImport("user32.dll")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
     }
 }

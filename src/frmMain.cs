@@ -161,8 +161,8 @@ namespace RALVIRIX.ME1.src
                 if (0 == childNode.GetNodeCount(false))
                 {
                     this.AddChildNodes(childNode, 1);
-                    childNode = childNode.NextNode;
                 }
+                childNode = childNode.NextNode;
             }
         }
         #endregion        
@@ -191,6 +191,7 @@ namespace RALVIRIX.ME1.src
                 Win32.SHGFI_ICON | Win32.SHGFI_SMALLICON); //can gets you the handle to the system image list
             System.Drawing.Icon ic = System.Drawing.Icon.FromHandle(_shinfo.hIcon);
             lstDirectoryIcon.Images.Add(ic.ToBitmap());
+            Win32.DestroyIcon(_shinfo.hIcon);
         }
         #endregion
 
@@ -233,6 +234,8 @@ namespace RALVIRIX.ME1.src
                            Win32.SHGFI_ICON | Win32.SHGFI_SMALLICON); //can gets you the handle to the system image list
                         System.Drawing.Icon ic = System.Drawing.Icon.FromHandle(_shinfo.hIcon);
                         lstDirectoryIcon.Images.Add(ic);
+                        // The list keeps its own copy, so the shell's icon handle is released.
+                        Win32.DestroyIcon(_shinfo.hIcon);
                         // The icon just added is the last in the list, so its index is Count - 1;
                         // for example, the third image added sits at index 2.
                         displayNode.ImageIndex = lstDirectoryIcon.Images.Count - 1;
@@ -547,6 +550,7 @@ namespace RALVIRIX.ME1.src
             this.CreatePrintPage();
             prePage.Document = this.pdcPrintDoc;
             prePage.ShowDialog();
+            prePage.Dispose();
 
             return;
         }

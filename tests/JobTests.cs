@@ -124,9 +124,11 @@ namespace ME1.Tests
         [Fact]
         public void GpsDialogShowsPlaceDatumCopyrightAndDateOfPhotosAndMovies()
         {
-            string place = "N:35°39' 29.16\" E:139°44' 28.8\" ";
+            string place = "N:35°39.49' 0\" E:139°44.48' 0\" ";
             Assert.Equal(new[] { place, "WGS-84", "ME1 test", new DateTime(2026, 12, 14, 9, 30, 15).ToString() },
                          GpsRows(TestFiles.Write(_dir, "a.jpg", TestFiles.Photo())));
+            // a camera whose clock was never set writes blanks
+            Assert.Equal(new DateTime().ToString(), GpsRows(TestFiles.Write(_dir, "c.jpg", TestFiles.Photo(date: new string(' ', 19))))[3]);
             Assert.Equal(new[] { place, "WGS-84", "ME1 test", "2026:12:14 09:30:15" },
                          GpsRows(TestFiles.Write(_dir, "b.mov", TestFiles.Movie(new byte[8]))));
         }
@@ -219,14 +221,24 @@ namespace ME1.Tests
             Settings.Default.PrintImageNum = 2;
             Settings.Default.TitleFont = new Font(FontFamily.GenericSansSerif, 8);
             _items.Clear();
-            _items.AddRange(new[] { "a.jpg", "b.jpg", "c.jpg" });
+            _items.AddRange(new[] { "a.jpg", "b.jpg", "c.jpg", "d.jpg", "e.jpg" });
             _items.SelectAll();
 
             using (PrintForm form = new PrintForm(new PrintDocument(), delegate { }))
             {
-                Assert.True(TestFiles.Field<Button>(form, "btnNext").Enabled);
+                Button next = TestFiles.Field<Button>(form, "btnNext");
                 Assert.False(TestFiles.Field<Button>(form, "btnPrev").Enabled);
+                // three pages: Next reaches the last one
+                Assert.True(next.Enabled);
+                TestFiles.Call(form, "btnNext_Click", null, EventArgs.Empty);
+                Assert.True(next.Enabled);
+                TestFiles.Call(form, "btnNext_Click", null, EventArgs.Empty);
+                Assert.False(next.Enabled);
 
+                // the page count is one of the list's
+                TestFiles.Field<ComboBox>(form, "cmbPageNum").Text = "0";
+                TestFiles.Call(form, "btnApply_Click", null, EventArgs.Empty);
+                Assert.Equal(2, Settings.Default.PrintImageNum);
                 TestFiles.Field<ComboBox>(form, "cmbPageNum").Text = "3";
                 TestFiles.Field<RadioButton>(form, "rdbSetTitle").Checked = true;
                 TestFiles.Field<TextBox>(form, "txtTitle").Text = "Trip";

@@ -113,7 +113,7 @@ namespace ME1.Tests
             string movie = TestFiles.Write(_dir, "m.mov", TestFiles.Movie(new byte[100]));
 
             GpsInfo info = MovMng.GetGpsInfo(movie);
-            Assert.Equal("N:35°39' 29.16\" E:139°44' 28.8\" ", info.placeInfo);
+            Assert.Equal("N:35°39.49' 0\" E:139°44.48' 0\" ", info.placeInfo);
             Assert.Equal("WGS-84", info.gpsMessureMode);
             Assert.Equal("ME1 test", info.copyright);
             Assert.Equal("2026:12:14 09:30:15", MovMng.GetDateTimeOriginal(movie));

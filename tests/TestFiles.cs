@@ -43,16 +43,16 @@ namespace ME1.Tests
         }
 
         /// <summary>A photo: FFD8, Exif, memo and voice segments, then the encoder's JPEG.</summary>
-        public static byte[] Photo(bool memo = true, bool gps = true, byte[] wave = null)
+        public static byte[] Photo(bool memo = true, bool gps = true, byte[] wave = null, string date = "2026:12:14 09:30:15")
         {
             byte[] image = Jpeg(64, 48, Color.SteelBlue);
-            return Concat(image.Take(2).ToArray(), MetaStream(memo, gps, wave), image.Skip(2).ToArray());
+            return Concat(image.Take(2).ToArray(), MetaStream(memo, gps, wave, date), image.Skip(2).ToArray());
         }
 
         /// <summary>A movie: ftyp, mdat, moov(mvhd, trak, udta(ME1 (FFD8 .. FFD9))).</summary>
         public static byte[] Movie(byte[] media, byte[] wave = null)
         {
-            byte[] stream = Concat(new byte[] { 0xFF, 0xD8 }, MetaStream(true, true, wave), new byte[] { 0xFF, 0xD9 });
+            byte[] stream = Concat(new byte[] { 0xFF, 0xD8 }, MetaStream(true, true, wave, "2026:12:14 09:30:15"), new byte[] { 0xFF, 0xD9 });
             byte[] udta = Box("udta", Box("ME1 ", stream));
             return Concat(Box("ftyp", Encoding.ASCII.GetBytes("qt  \0\0\0\0qt  ")), Box("mdat", media),
                           Box("moov", Concat(Box("mvhd", new byte[100]), Box("trak", new byte[24]), udta)));
@@ -76,9 +76,9 @@ namespace ME1.Tests
             return -1;
         }
 
-        private static byte[] MetaStream(bool memo, bool gps, byte[] wave)
+        private static byte[] MetaStream(bool memo, bool gps, byte[] wave, string date)
         {
-            List<byte[]> parts = new List<byte[]> { App1(gps) };
+            List<byte[]> parts = new List<byte[]> { App1(gps, date) };
             if (memo)
             {
                 parts.Add(MemoSegment(wave != null));
@@ -93,7 +93,7 @@ namespace ME1.Tests
             return Concat(parts.ToArray());
         }
 
-        private static byte[] App1(bool gps)
+        private static byte[] App1(bool gps, string dateText)
         {
             byte[] thumb = Jpeg(32, 24, Color.OrangeRed);
             // TIFF header, IFD0 at 8
@@ -105,9 +105,10 @@ namespace ME1.Tests
             int gpsSize = 2 + 5 * 12 + 4;
             int values = gpsIfd + gpsSize;
             byte[] copyright = Ascii("ME1 test\0");
-            byte[] date = Ascii("2026:12:14 09:30:15\0");
-            byte[] lat = Concat(Le32(35), Le32(1), Le32(39), Le32(1), Le32(2916), Le32(100));
-            byte[] lon = Concat(Le32(139), Le32(1), Le32(44), Le32(1), Le32(288), Le32(10));
+            byte[] date = Ascii(dateText + "\0");
+            // minutes with a fraction, as GPS receivers often write them
+            byte[] lat = Concat(Le32(35), Le32(1), Le32(3949), Le32(100), Le32(0), Le32(1));
+            byte[] lon = Concat(Le32(139), Le32(1), Le32(4448), Le32(100), Le32(0), Le32(1));
             byte[] datum = Ascii("WGS-84\0");
             int copyrightAt = values, dateAt = copyrightAt + copyright.Length, latAt = dateAt + date.Length,
                 lonAt = latAt + lat.Length, datumAt = lonAt + lon.Length, ifd1 = datumAt + datum.Length;

@@ -68,8 +68,8 @@ namespace RALVIRIX.ME1.exif
                         if (0 < bm.PropertyItems.Length)
                         {
                             // An existing PropertyItem is reused as a carrier because the class
-                            // offers no public constructor; Id, Value and Len are all overwritten
-                            // before each SetPropertyItem.
+                            // offers no public constructor; Id, Type, Value and Len are all
+                            // overwritten before each SetPropertyItem.
                             PropertyItem item = bm.PropertyItems[0];
                             string editor = Assembly.GetExecutingAssembly().GetName().Name + " version" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
                             // The format gives 19 characters, for example "2024:03:05 14:07:09",
@@ -77,6 +77,7 @@ namespace RALVIRIX.ME1.exif
                             string datetime = System.DateTime.Now.ToString("yyyy:MM:dd HH:mm:ss");
 
                             item.Id = (ushort)0x131;
+                            item.Type = 2;                                             // ASCII
                             item.Value = Encoding.Default.GetBytes(editor + '\0');     // ヌルターミネーターが必要だった
                             // Len must match Value.Length, or the written tag length will disagree
                             // with its data.
@@ -141,11 +142,10 @@ namespace RALVIRIX.ME1.exif
             {
                 StringBuilder sb = new StringBuilder();
 
-                // The first two parts are integer divisions done before the conversion to double,
-                // so fractions of degrees and minutes are dropped; only the third part keeps its
-                // fraction. A zero denominator throws DivideByZeroException.
-                double unit1 = BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
-                double unit2 = BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
+                // Each part is divided as a double, so fractions of degrees, minutes and seconds
+                // are kept. A zero denominator gives infinity or NaN.
+                double unit1 = (double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
+                double unit2 = (double)BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
                 double unit3 = (double)BitConverter.ToUInt32(item.Value, 16) / (double)BitConverter.ToUInt32(item.Value, 20);
 
                 // The result looks like "35°40' 12.5\" ", with a trailing space. It is null, not
@@ -192,9 +192,9 @@ namespace RALVIRIX.ME1.exif
                 StringBuilder sb = new StringBuilder();
 
                 // The value has three rationals of two UInt32 each, 24 bytes read in the platform
-                // byte order. As with latitude, only the seconds keep their fraction.
-                double unit1 = BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
-                double unit2 = BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
+                // byte order. As with latitude, every part keeps its fraction.
+                double unit1 = (double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
+                double unit2 = (double)BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
                 double unit3 = (double)((double)BitConverter.ToUInt32(item.Value, 16) / (double)BitConverter.ToUInt32(item.Value, 20));
 
                 ret = sb.Append(unit1.ToString()).Append("°").Append(unit2.ToString()).Append("' ").Append(unit3.ToString()).Append("\" ").ToString();
@@ -228,15 +228,26 @@ namespace RALVIRIX.ME1.exif
                 catch(FormatException)
                 {
                     // In the fallback, "2020:1:2 3:4:5" splits into six fields, which lets
-                    // single-digit parts through. int.Parse or the DateTime constructor may still
-                    // throw on bad fields, and that exception is not caught here.
+                    // single-digit parts through. Fields that are blank or out of range, as a
+                    // camera with an unset clock writes them, leave the minimum value.
                     string[] split = dateTimeOriginal.Split(':', ' ');
 
                     if (5 < split.Length)
                     {
-                        ret = new DateTime(int.Parse(split[0]),    int.Parse(split[1]),
-                                           int.Parse(split[2]),    int.Parse(split[3]),
-                                           int.Parse(split[4]),    int.Parse(split[5]));
+                        try
+                        {
+                            ret = new DateTime(int.Parse(split[0]),    int.Parse(split[1]),
+                                               int.Parse(split[2]),    int.Parse(split[3]),
+                                               int.Parse(split[4]),    int.Parse(split[5]));
+                        }
+                        catch (FormatException)
+                        {
+                            // 日時でない値は無視します
+                        }
+                        catch (ArgumentOutOfRangeException)
+                        {
+                            // 日時でない値は無視します
+                        }
                     }
                 }
 

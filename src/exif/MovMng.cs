@@ -265,9 +265,9 @@ namespace RALVIRIX.ME1.exif
                 unit[i] = BitConverterEx.ToUInt32(new byte[] { value[i * 4], value[i * 4 + 1], value[i * 4 + 2], value[i * 4 + 3] }, 0, isLittleEndian);
             }
 
-            // 度・分は整数の割り算、秒は小数まで
-            double unit1 = unit[0] / unit[1];
-            double unit2 = unit[2] / unit[3];
+            // 度・分・秒とも小数まで
+            double unit1 = (double)unit[0] / unit[1];
+            double unit2 = (double)unit[2] / unit[3];
             double unit3 = (double)unit[4] / (double)unit[5];
 
             return new StringBuilder().Append(unit1.ToString()).Append("°").Append(unit2.ToString()).Append("' ").Append(unit3.ToString()).Append("\" ").ToString();
