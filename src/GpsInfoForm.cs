@@ -41,7 +41,7 @@ namespace RALVIRIX.ME1.src
                 // 動画の場合
                 GpsInfo info = MovMng.GetGpsInfo(fileName);
                 place = info.placeInfo;
-                datum = info.gpsMessureMode;
+                datum = info.gpsMapDatum;
                 user = info.copyright;
                 day = info.dateTime;
             }
@@ -49,7 +49,7 @@ namespace RALVIRIX.ME1.src
             {
                 // 静止画の場合
                 place = GetGPSInfo(fileName);
-                datum = ExifMng.GetGPSMessureMode(fileName);
+                datum = ExifMng.GetGPSMapDatum(fileName);
                 user = ExifMng.GetCopyright(fileName);
                 DateTime tmpDay = ExifMng.GetDateTimeOriginal(fileName);
                 // DateTime.ToString formats with the current culture, so the shown date follows

@@ -114,7 +114,7 @@ namespace ME1.Tests
 
             GpsInfo info = MovMng.GetGpsInfo(movie);
             Assert.Equal("N:35°39.49' 0\" E:139°44.48' 0\" ", info.placeInfo);
-            Assert.Equal("WGS-84", info.gpsMessureMode);
+            Assert.Equal("WGS-84", info.gpsMapDatum);
             Assert.Equal("ME1 test", info.copyright);
             Assert.Equal("2026:12:14 09:30:15", MovMng.GetDateTimeOriginal(movie));
             Assert.Equal(new Size(32, 24), MovMng.GetMovImage(movie).Size);

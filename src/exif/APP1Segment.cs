@@ -33,7 +33,7 @@ namespace RALVIRIX.ME1.exif
 			Dummy,
 		}
 
-        #region hoge
+        #region APP1 segment
         #region public I/F
         /***** see:Segment.cs *****/
         public override bool SetData(byte[] fileData, ref int seekHead)
@@ -178,28 +178,28 @@ namespace RALVIRIX.ME1.exif
             #endregion
 
             #region 0th IFD
-            byte[] tmp = new byte[2];
-            if (!HasBytes(fileData, seekHead, 2))
+            byte[] tmp = new byte[ENTRY_SIZE];
+            if (!HasBytes(fileData, seekHead, ENTRY_SIZE))
             {
                 return;
             }
-            Array.Copy(fileData, seekHead, tmp, 0, 2);
+            Array.Copy(fileData, seekHead, tmp, 0, ENTRY_SIZE);
             entry = BitConverterEx.ToUInt16(tmp, 0, _isLittleEndian);
             // An IFD is a two-byte count, twelve bytes per entry and a four-byte next-IFD pointer;
             // 3 entries give 3*12+2+4 = 42 bytes.
-            segData = new SegmentData(fileData, ref seekHead, (int)Key.ZeroIfd, entry * 12 + 2 + 4);
+            segData = new SegmentData(fileData, ref seekHead, (int)Key.ZeroIfd, entry * 12 + ENTRY_SIZE + VALUE_SIZE);
             _dataList.Add(segData);
             #endregion
 
-            byte[] tag = new byte[4];
+            byte[] pointer = new byte[VALUE_SIZE];
             // The last four bytes just read are the 0th IFD's next-IFD pointer, i.e. the offset of
             // the 1st IFD.
-            if (!HasBytes(fileData, seekHead - 4, 4))
+            if (!HasBytes(fileData, seekHead - VALUE_SIZE, VALUE_SIZE))
             {
                 return;
             }
-            Array.Copy(fileData, seekHead - 4, tag, 0, 4);
-            firstIfdPointer = BitConverterEx.ToInt32(tag, 0, _isLittleEndian);
+            Array.Copy(fileData, seekHead - VALUE_SIZE, pointer, 0, VALUE_SIZE);
+            firstIfdPointer = BitConverterEx.ToInt32(pointer, 0, _isLittleEndian);
             if (firstIfdPointer != 0)
             {
                 // Together with adding segmentBodyPos below, this gives the byte count from here
@@ -210,13 +210,13 @@ namespace RALVIRIX.ME1.exif
                 _dataList.Add(segData);
                 #endregion
                 #region 1st IFD
-                if (!HasBytes(fileData, seekHead, 2))
+                if (!HasBytes(fileData, seekHead, ENTRY_SIZE))
                 {
                     return;
                 }
-                Array.Copy(fileData, seekHead, tmp, 0, 2);
+                Array.Copy(fileData, seekHead, tmp, 0, ENTRY_SIZE);
                 entry = BitConverterEx.ToUInt16(tmp, 0, _isLittleEndian);
-                segData = new SegmentData(fileData, ref seekHead, (int)Key.FirstIfd, (entry * 12) + 2 + 4);
+                segData = new SegmentData(fileData, ref seekHead, (int)Key.FirstIfd, (entry * 12) + ENTRY_SIZE + VALUE_SIZE);
                 _dataList.Add(segData);
                 #endregion
 
@@ -271,27 +271,27 @@ namespace RALVIRIX.ME1.exif
             for (int i = 0; i < entry; i++)
             {
                 byte[] tag = new byte[2];
-                byte[] value = new byte[4];
+                byte[] value = new byte[VALUE_SIZE];
                 // Stops on a truncated IFD instead of reading past the copied bytes.
-                if (2 + (i * 12) + 12 > data.Length)
+                if (ENTRY_SIZE + (i * 12) + 12 > data.Length)
                 {
                     break;
                 }
-                Array.Copy(data, 2 + (i * 12), tag, 0, 2);
-                int valuePos = ((2 + (i * 12) + 8));
-                if (valuePos + 4 > data.Length)
+                Array.Copy(data, ENTRY_SIZE + (i * 12), tag, 0, 2);
+                int valuePos = ENTRY_SIZE + (i * 12) + VALUE_POS;
+                if (valuePos + VALUE_SIZE > data.Length)
                 {
                     break;
                 }
                 int intTag = BitConverterEx.ToUInt16(tag, 0, _isLittleEndian);
                 if (intTag == 0x0201) // 0x0201=513
                 {
-                    Array.Copy(data, valuePos, value, 0, 4);
+                    Array.Copy(data, valuePos, value, 0, VALUE_SIZE);
                     offset = BitConverterEx.ToInt32(value, 0, _isLittleEndian);
                 }
                 else if (intTag == 0x0202) // 0x0202=514
                 {
-                    Array.Copy(data, valuePos, value, 0, 4);
+                    Array.Copy(data, valuePos, value, 0, VALUE_SIZE);
                     size = BitConverterEx.ToInt32(value, 0, _isLittleEndian);
                 }
                 else

@@ -294,21 +294,21 @@ namespace RALVIRIX.ME1.exif
 		/// </summary>
 		private void CreateSegment0BodySub(byte[] fileData, ref int seekHead)
 		{
-			bool end = true;
-			while (seekHead < fileData.Length && end != false)
+			bool hasMoreData = true;
+			while (seekHead < fileData.Length && hasMoreData != false)
 			{
 				// データを入れる
 				SegmentData seg = new SegmentData(fileData, ref seekHead, (int)Key.Dummy, 2);
 
 				// 文追・表追ID　2バイト
-				int isMoreData = seg.GetDataToInt(_isLittleEndian);
+				int dataId = seg.GetDataToInt(_isLittleEndian);
 
-				switch (isMoreData)
+				switch (dataId)
 				{
 					case 0x0000:
 						// もう文章・表が続かない
 						_dataList.Add(seg);
-						end = false;
+						hasMoreData = false;
 						break;
 					case 0x0003:
 						_dataList.Add(seg);
@@ -335,7 +335,7 @@ namespace RALVIRIX.ME1.exif
 						_dataList.Add(seg);
 						break;
 					default:
-						end = false;
+						hasMoreData = false;
 						break;
 				}
 			}

@@ -24,13 +24,13 @@ namespace RALVIRIX.ME1.exif
             // Reads the marker big-endian at seekHead; the caller must ensure at least 2 bytes
             // remain, or Array.Copy throws.
             Array.Copy(fileData, seekHead, buffer, 0, 2);
-            int nextSeek = 0;
+            int key = 0;
             int sizeSeek = 0;
-            ushort DecBuffer = BitConverterEx.ToUInt16(buffer, 0, false);
+            ushort marker = BitConverterEx.ToUInt16(buffer, 0, false);
             _dataList = new List<SegmentData>();
-            _marker = DecBuffer;
+            _marker = marker;
 
-            switch (DecBuffer)
+            switch (marker)
             {
                 // Start and end markers carry no length field, so only the 2 marker bytes are
                 // consumed.
@@ -40,7 +40,7 @@ namespace RALVIRIX.ME1.exif
                     break;
                 // For this marker the segment is taken to run to the end of fileData.
                 case 0xFFC4:
-                    nextSeek = 1;
+                    key = 1;
                     sizeSeek = fileData.Length - seekHead;
                     break;
                 case 0x7564:
@@ -69,7 +69,7 @@ namespace RALVIRIX.ME1.exif
             }
 
             // セグメントデータの設定
-            sdata = new SegmentData(fileData, ref seekHead, nextSeek, sizeSeek);
+            sdata = new SegmentData(fileData, ref seekHead, key, sizeSeek);
 
             // セグメントの一覧に登録
             _dataList.Add(sdata);
@@ -140,13 +140,13 @@ namespace RALVIRIX.ME1.exif
             // bytes must exist.
             Array.Copy(fileData, seekHead + 4, buffer, 0, 4);
 
-            int nextSeek = 0;
+            int key = 0;
             int sizeSeek = 0;
-            int intBuffer = BitConverterEx.ToInt32(buffer, 0, false);
+            int boxType = BitConverterEx.ToInt32(buffer, 0, false);
             _dataList = new List<SegmentData>();
-            _marker = intBuffer;
+            _marker = boxType;
 
-            switch (intBuffer)
+            switch (boxType)
             {
                 case 0x66726565:               //freeヘッダ
                 case 0x66747970:               //ftypヘッダ
@@ -179,7 +179,7 @@ namespace RALVIRIX.ME1.exif
             }
 
             // セグメントデータの設定
-            sdata = new SegmentData(fileData, ref seekHead, nextSeek, sizeSeek);
+            sdata = new SegmentData(fileData, ref seekHead, key, sizeSeek);
 
             // セグメントの一覧に登録
             _dataList.Add(sdata);

@@ -144,13 +144,13 @@ namespace RALVIRIX.ME1.exif
 
                 // Each part is divided as a double, so fractions of degrees, minutes and seconds
                 // are kept. A zero denominator gives infinity or NaN.
-                double unit1 = (double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
-                double unit2 = (double)BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
-                double unit3 = (double)BitConverter.ToUInt32(item.Value, 16) / (double)BitConverter.ToUInt32(item.Value, 20);
+                double degrees = (double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
+                double minutes = (double)BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
+                double seconds = (double)BitConverter.ToUInt32(item.Value, 16) / (double)BitConverter.ToUInt32(item.Value, 20);
 
                 // The result looks like "35°40' 12.5\" ", with a trailing space. It is null, not
                 // empty, when the tag is missing.
-                ret = sb.Append(unit1.ToString()).Append("°").Append(unit2.ToString()).Append("' ").Append(unit3.ToString()).Append("\" ").ToString();
+                ret = sb.Append(degrees.ToString()).Append("°").Append(minutes.ToString()).Append("' ").Append(seconds.ToString()).Append("\" ").ToString();
             }
 
             return ret;
@@ -193,11 +193,11 @@ namespace RALVIRIX.ME1.exif
 
                 // The value has three rationals of two UInt32 each, 24 bytes read in the platform
                 // byte order. As with latitude, every part keeps its fraction.
-                double unit1 = (double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
-                double unit2 = (double)BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
-                double unit3 = (double)((double)BitConverter.ToUInt32(item.Value, 16) / (double)BitConverter.ToUInt32(item.Value, 20));
+                double degrees = (double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
+                double minutes = (double)BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
+                double seconds = (double)((double)BitConverter.ToUInt32(item.Value, 16) / (double)BitConverter.ToUInt32(item.Value, 20));
 
-                ret = sb.Append(unit1.ToString()).Append("°").Append(unit2.ToString()).Append("' ").Append(unit3.ToString()).Append("\" ").ToString();
+                ret = sb.Append(degrees.ToString()).Append("°").Append(minutes.ToString()).Append("' ").Append(seconds.ToString()).Append("\" ").ToString();
             }
 
             return ret;
@@ -277,11 +277,11 @@ namespace RALVIRIX.ME1.exif
         }
 
         /// <summary>
-        /// 測定方法を取得
+        /// 測地系を取得
         /// </summary>
         /// <param name="fileName">画像ファイル名</param>
-        /// <returns>測定方法</returns>
-        public static string GetGPSMessureMode(string fileName)
+        /// <returns>測地系</returns>
+        public static string GetGPSMapDatum(string fileName)
         {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
 
             string ret = string.Empty;
@@ -360,18 +360,18 @@ namespace RALVIRIX.ME1.exif
             // Uses the smaller of the two scale factors. For example, base 160x120 and image
             // 640x480 give 0.25 and 0.25, so the result is 160x120. A zero image dimension divides
             // to infinity.
-            float PerA = (float)baseSize.Width / (float)imageSize.Width;
-            float PerB = (float)baseSize.Height / (float)imageSize.Height;
+            float perWidth = (float)baseSize.Width / (float)imageSize.Width;
+            float perHeight = (float)baseSize.Height / (float)imageSize.Height;
 
-            if (PerA < PerB)
+            if (perWidth < perHeight)
             {
-                ret.Width = (int)(PerA * imageSize.Width);
-                ret.Height = (int)(PerA * imageSize.Height);
+                ret.Width = (int)(perWidth * imageSize.Width);
+                ret.Height = (int)(perWidth * imageSize.Height);
             }
             else
             {
-                ret.Width = (int)(PerB * imageSize.Width);
-                ret.Height = (int)(PerB * imageSize.Height);
+                ret.Width = (int)(perHeight * imageSize.Width);
+                ret.Height = (int)(perHeight * imageSize.Height);
             }
 
             return ret;

@@ -9,7 +9,7 @@ namespace RALVIRIX.ME1.exif
         /// Public fields filled in by the caller; each may be null.
         /// </summary>
         public string placeInfo;		// 場所情報
-        public string gpsMessureMode;	// 測定方式情報
+        public string gpsMapDatum;		// 測地系情報
         public string copyright;		// 会社情報
         /// <summary>
         /// Kept as display text, not as a DateTime.

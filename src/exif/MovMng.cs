@@ -87,7 +87,7 @@ namespace RALVIRIX.ME1.exif
             // 静止画と同じく「方位:緯度方位:経度」
             info.placeInfo = GetText(segments, 1, 0x8825) + ":" + GetDegree(segments, 2)
                            + GetText(segments, 3, 0x8825) + ":" + GetDegree(segments, 4);
-            info.gpsMessureMode = GetText(segments, 18, 0x8825);
+            info.gpsMapDatum = GetText(segments, 18, 0x8825);
             info.copyright = GetText(segments, 0x8298, 0);
             info.dateTime = GetText(segments, 0x9003, 0x8769);
 
@@ -266,11 +266,11 @@ namespace RALVIRIX.ME1.exif
             }
 
             // 度・分・秒とも小数まで
-            double unit1 = (double)unit[0] / unit[1];
-            double unit2 = (double)unit[2] / unit[3];
-            double unit3 = (double)unit[4] / (double)unit[5];
+            double degrees = (double)unit[0] / unit[1];
+            double minutes = (double)unit[2] / unit[3];
+            double seconds = (double)unit[4] / (double)unit[5];
 
-            return new StringBuilder().Append(unit1.ToString()).Append("°").Append(unit2.ToString()).Append("' ").Append(unit3.ToString()).Append("\" ").ToString();
+            return new StringBuilder().Append(degrees.ToString()).Append("°").Append(minutes.ToString()).Append("' ").Append(seconds.ToString()).Append("\" ").ToString();
         }
     }
 }

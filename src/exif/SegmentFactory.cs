@@ -9,15 +9,15 @@ namespace RALVIRIX.ME1.exif
         /// <summary>
         /// セグメント生成処理
         /// </summary>
-        /// <param name="maker">セグメントID</param>
+        /// <param name="marker">セグメントID</param>
         /// <returns>生成したセグメント</returns>
-        public Segment Create(int maker)
+        public Segment Create(int marker)
         {
             Segment segment = null;
 
             // Anything other than APP1 or APP5 gets a DummySegment, which keeps the bytes but
             // exposes no memo data.
-            switch (maker)
+            switch (marker)
             {
                 case 0xFFE1:           // APP1
                     segment = new APP1Segment();
