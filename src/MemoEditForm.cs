@@ -74,7 +74,7 @@ namespace RALVIRIX.ME1.src
         // *****************************************************************************
         protected override void WndProc(ref System.Windows.Forms.Message msg)
         {
-            const int  MCI_ENDED =  953;
+            const int  MM_MCINOTIFY =  953;
 
             int index = (int)msg.Msg;
 
@@ -83,7 +83,7 @@ namespace RALVIRIX.ME1.src
                 // Playback ended: reset the flag and button label and stop the player, the same
                 // steps as a manual stop. PlaySound is given this form's Handle when playback
                 // starts.
-                case MCI_ENDED:
+                case MM_MCINOTIFY:
                     // 再生が終了した場合
                     _isPlaySound = false;
                     btnPlaySound.Text = RALVIRIX.ME1.Properties.Resources.WAV_PLAY;

@@ -327,8 +327,8 @@ namespace RALVIRIX.ME1.src
 
 			//描画パラメータ
 			float h = 0;
-			float h1 = 0;
-			float h2 = 0;
+			float itemWidth = 0;
+			float memoWidth = 0;
 			Point point = new Point();
 			Rectangle back = new Rectangle();
 
@@ -369,15 +369,15 @@ namespace RALVIRIX.ME1.src
 				float tmp;
 				SizeF sz = g.MeasureString(memoData[i][0] + " ", printFont);
 				tmp = sz.Width;
-				if (tmp > h1)
+				if (tmp > itemWidth)
 				{
-					h1 = tmp;
+					itemWidth = tmp;
 				}
 				sz = g.MeasureString(memoData[i][1], printFont);
 				tmp = sz.Width;
-				if (tmp > h2)
+				if (tmp > memoWidth)
 				{
-					h2 = tmp;
+					memoWidth = tmp;
 				}
 				h += (int)g.MeasureString(memoData[i][0] + memoData[i][1], printFont).Height + offset;
 				if (h > drawArea.Height)
@@ -397,7 +397,7 @@ namespace RALVIRIX.ME1.src
 					break;
 				case 1:
 					{
-						point.X = drawArea.X + drawArea.Width - (int)(h1 + h2);
+						point.X = drawArea.X + drawArea.Width - (int)(itemWidth + memoWidth);
 						point.Y = drawArea.Y;
 					}
 					break;
@@ -409,7 +409,7 @@ namespace RALVIRIX.ME1.src
 					break;
 				case 3:
 					{
-						point.X = drawArea.X + drawArea.Width - (int)(h1 + h2);
+						point.X = drawArea.X + drawArea.Width - (int)(itemWidth + memoWidth);
 						point.Y = drawArea.Y + drawArea.Height - (int)h;
 					}
 					break;
@@ -437,7 +437,7 @@ namespace RALVIRIX.ME1.src
 
 			back.X = point.X;
 			back.Y = point.Y;
-			back.Width = (int)(h1 + h2);
+			back.Width = (int)(itemWidth + memoWidth);
 			back.Height = (int)h;
 
 			point.X += 2;
@@ -454,7 +454,7 @@ namespace RALVIRIX.ME1.src
 			for (i = 0; i < num; i++)
 			{
 				g.DrawString(memoData[i][0], printFont, textBrush, point);
-				g.DrawString(memoData[i][1], printFont, textBrush, point.X + h1, point.Y);
+				g.DrawString(memoData[i][1], printFont, textBrush, point.X + itemWidth, point.Y);
 
 				float sizeY = g.MeasureString(memoData[i][0] + memoData[i][1], printFont).Height;
 				if (!DrawOnImage)

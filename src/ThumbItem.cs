@@ -372,7 +372,7 @@ namespace RALVIRIX.ME1.src
         }
         #endregion
 
-        #region [-] GetImageDrawPos
+        #region [-] GetImagePosition
         private Point GetImagePosition(Rectangle baseRect, Size imageSize)
         {
             Point retPos = new Point

@@ -90,10 +90,10 @@ namespace RALVIRIX.ME1.src
             // folders, and drive icons are appended after it.
             this.AddDirectoryIcon(); //ディレクトリアイコンを追加
 
-            string[] drivers = System.Environment.GetLogicalDrives(); //ドライブ名一覧を取得
+            string[] drives = System.Environment.GetLogicalDrives(); //ドライブ名一覧を取得
             // Each drive gets a placeholder child named Dummy so the tree shows an expander.
             // AddChildNodes clears it when the drive is expanded.
-            foreach (string drv in drivers)
+            foreach (string drv in drives)
             {
                 DirectoryInfo drvInfo = new DirectoryInfo(drv);
 
@@ -125,14 +125,14 @@ namespace RALVIRIX.ME1.src
 
                 //ノード下のディレクトリ
                 DirectoryInfo nodeDirInfo = (DirectoryInfo)node.Tag;
-                DirectoryInfo[] distfloders = nodeDirInfo.GetDirectories();
+                DirectoryInfo[] subDirs = nodeDirInfo.GetDirectories();
 
-                foreach (DirectoryInfo distfloder in distfloders)
+                foreach (DirectoryInfo subDir in subDirs)
                 {
                     if (0 == depth) continue; //階層0
-                    if (FileAttributes.Hidden == (distfloder.Attributes & FileAttributes.Hidden)) continue; // 隠しフォルダ
-                    if (FileAttributes.System == (distfloder.Attributes & FileAttributes.System)) continue; // system フォルダ
-                    TreeNode addnode = this.AddNode(distfloder, node);
+                    if (FileAttributes.Hidden == (subDir.Attributes & FileAttributes.Hidden)) continue; // 隠しフォルダ
+                    if (FileAttributes.System == (subDir.Attributes & FileAttributes.System)) continue; // system フォルダ
+                    TreeNode addnode = this.AddNode(subDir, node);
                     addnode.Nodes.Add("Dummy");
                 }
             }
@@ -195,9 +195,9 @@ namespace RALVIRIX.ME1.src
         }
         #endregion
 
-        #region AddNode v2
+        #region AddNode
         //--------------------------------------------
-        // AddNode v2
+        // AddNode
         //      ドライブ、ディレクトリ のいずれかを、
         //      TreeView にノードを追加
         //
@@ -351,10 +351,10 @@ namespace RALVIRIX.ME1.src
         protected override void OnResizeBegin(EventArgs e)
         {
             //最小化したときに、DrawPictureでエラーが出る対策
-            Notify wh = delegate {/*thread をやめるだけ*/};
+            Notify callback = delegate {/*thread をやめるだけ*/};
 
             //処理が終わり次第戻る
-            this.flwPicture.StopDraw(wh);
+            this.flwPicture.StopDraw(callback);
             base.OnResizeBegin(e);
 
             return;
@@ -369,7 +369,7 @@ namespace RALVIRIX.ME1.src
             // Redraws the items already held once the resize finishes; the folder is not read
             // again.
             this._isDrawThumbnail = true;
-            Notify wh = delegate
+            Notify callback = delegate
             {
                 if (this._isDrawThumbnail)
                 {
@@ -377,7 +377,7 @@ namespace RALVIRIX.ME1.src
                     this._isDrawThumbnail = false;
                 }
             };
-            this.flwPicture.StopDraw(wh);
+            this.flwPicture.StopDraw(callback);
 
             base.OnResizeEnd(e);
             return;
@@ -477,7 +477,7 @@ namespace RALVIRIX.ME1.src
             // After every item is selected, the panel is redrawn through the same flag and
             // StopDraw callback as after a resize.
             this._isDrawThumbnail = true;
-            Notify wh = delegate
+            Notify callback = delegate
             {
                 if (this._isDrawThumbnail)
                 {
@@ -485,7 +485,7 @@ namespace RALVIRIX.ME1.src
                     this._isDrawThumbnail = false;
                 }
             };
-            this.flwPicture.StopDraw(wh);
+            this.flwPicture.StopDraw(callback);
 
             return;
         }
@@ -502,8 +502,8 @@ namespace RALVIRIX.ME1.src
             
             // PrintForm receives CreatePrintPage as a callback along with the document.
             Notify createPage = this.CreatePrintPage;
-            PrintForm prinfrm = new PrintForm(pdcPrintDoc, createPage);
-            prinfrm.ShowDialog();
+            PrintForm printForm = new PrintForm(pdcPrintDoc, createPage);
+            printForm.ShowDialog();
 
             this.pdcPrintDoc.Dispose();//オブジェクトを破棄
             return;
@@ -631,7 +631,7 @@ namespace RALVIRIX.ME1.src
             this._isDrawThumbnail = true;
             // The folder is read and drawn inside this callback, not here. Draw goes through
             // Invoke, so it runs on the form's thread whichever thread calls the callback.
-            Notify wh = delegate
+            Notify callback = delegate
             {
                 if (this._isDrawThumbnail)
                 {
@@ -658,7 +658,7 @@ namespace RALVIRIX.ME1.src
                 }
             };
 
-            this.flwPicture.StopDraw(wh);
+            this.flwPicture.StopDraw(callback);
         }
 
         #region Dispose
