@@ -193,11 +193,11 @@ namespace RALVIRIX.ME1.src
                     // サムネイル取得（1回目呼び出し時のみ処理を呼ぶ）
                     if (Common.isMovFile(Data.FullPath) == true)
                     {
-                        _thumbnail = MovMng.GetThumbnail(Data.FullPath, new Size(150, 150));
+                        _thumbnail = MovMng.GetThumbnail(Data.FullPath, _thumbRect.Size);
                     }
                     else
                     {
-                        _thumbnail = ExifMng.GetThumbnail(Data.FullPath, new Size(150, 150));
+                        _thumbnail = ExifMng.GetThumbnail(Data.FullPath, _thumbRect.Size);
                     }
 
                     // Fallback decodes the file itself; a non-image gives the unknown icon, an I/O
