@@ -76,9 +76,7 @@ namespace RALVIRIX.ME1.src
         {
             const int  MM_MCINOTIFY =  953;
 
-            int index = (int)msg.Msg;
-
-            switch (index)
+            switch (msg.Msg)
             {
                 // Playback ended: reset the flag and button label and stop the player, the same
                 // steps as a manual stop. PlaySound is given this form's Handle when playback

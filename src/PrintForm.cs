@@ -56,8 +56,8 @@ namespace RALVIRIX.ME1.src
 
 			// Falls back to the first font when the saved name is not installed. This needs at
 			// least one font in the list.
-			this.cmbFontName.SelectedIndex = (0 <= this.cmbFontName.Items.IndexOf(_data.TitleFont.Name.ToString()))
-												? this.cmbFontName.Items.IndexOf(_data.TitleFont.Name.ToString()) : 0;
+			this.cmbFontName.SelectedIndex = (0 <= this.cmbFontName.Items.IndexOf(_data.TitleFont.Name))
+												? this.cmbFontName.Items.IndexOf(_data.TitleFont.Name) : 0;
 
 			// A saved size missing from the fixed size list falls back to the first entry.
 			this.cmbFontSize.SelectedIndex = (0 <= this.cmbFontSize.Items.IndexOf(_data.TitleFont.Size.ToString()))

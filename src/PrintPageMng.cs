@@ -159,7 +159,7 @@ namespace RALVIRIX.ME1.src
 								date = date.Substring(0,10);
 								fileSize = e.Graphics.MeasureString(date, font);
 								drawX = drawRect.X + drawRect.Width - fileSize.Width;
-								drawY = drawY + +fileSize.Height;
+								drawY = drawY + fileSize.Height;
 								e.Graphics.DrawString(date, font, Brushes.Black, drawX, drawY);
 							}
 						}
@@ -270,12 +270,10 @@ namespace RALVIRIX.ME1.src
 					drawNextY = (int)sz.Height;
 				}
 
-				Pen p = Pens.Black;
-
 				baseRect.Y = baseRect.Y + drawNextY + 5;
 				baseRect.Height = baseRect.Height - (drawNextY + 5);
 
-				g.DrawLine(p, baseRect.X, baseRect.Y, baseRect.X + baseRect.Width, baseRect.Y);
+				g.DrawLine(Pens.Black, baseRect.X, baseRect.Y, baseRect.X + baseRect.Width, baseRect.Y);
 			}
 		}
 
@@ -366,18 +364,15 @@ namespace RALVIRIX.ME1.src
 			int i;
 			for (i = 0; i < num; i++)
 			{
-				float tmp;
 				SizeF sz = g.MeasureString(memoData[i][0] + " ", printFont);
-				tmp = sz.Width;
-				if (tmp > itemWidth)
+				if (sz.Width > itemWidth)
 				{
-					itemWidth = tmp;
+					itemWidth = sz.Width;
 				}
 				sz = g.MeasureString(memoData[i][1], printFont);
-				tmp = sz.Width;
-				if (tmp > memoWidth)
+				if (sz.Width > memoWidth)
 				{
-					memoWidth = tmp;
+					memoWidth = sz.Width;
 				}
 				h += (int)g.MeasureString(memoData[i][0] + memoData[i][1], printFont).Height + offset;
 				if (h > drawArea.Height)
@@ -491,10 +486,10 @@ namespace RALVIRIX.ME1.src
 			int w;
 			int h;
 
-			rate = (float)rect.Width / (float)img.Width;
+			rate = (float)rect.Width / img.Width;
 			if ((int)(img.Height * rate) > rect.Height)
 			{
-				rate = (float)rect.Height / (float)img.Height;
+				rate = (float)rect.Height / img.Height;
 			}
 
 			w = (int)(img.Width * rate);

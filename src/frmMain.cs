@@ -501,8 +501,7 @@ namespace RALVIRIX.ME1.src
             this.CreatePrintPage();
             
             // PrintForm receives CreatePrintPage as a callback along with the document.
-            Notify createPage = this.CreatePrintPage;
-            PrintForm printForm = new PrintForm(pdcPrintDoc, createPage);
+            PrintForm printForm = new PrintForm(pdcPrintDoc, this.CreatePrintPage);
             printForm.ShowDialog();
 
             this.pdcPrintDoc.Dispose();//オブジェクトを破棄
@@ -516,8 +515,6 @@ namespace RALVIRIX.ME1.src
         /// <param name="e"></param>
         private void PrintMenuItem_Click(object sender, EventArgs e)
         {
-            PrintDialog dlgPrint = new PrintDialog();
-
             this.CreatePrintPage();
             // The document is attached before the dialog opens, so the printer chosen there
             // applies to pdcPrintDoc.

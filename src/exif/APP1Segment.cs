@@ -169,11 +169,9 @@ namespace RALVIRIX.ME1.exif
             {
                 return;
             }
-            byte[] chkIsLittleEndian = new byte[2];
-            Array.Copy(tmpTiff, 0, chkIsLittleEndian, 0, 2);
             // "MM" reads as 0x4d4d in either byte order, so any other mark is taken as
             // little-endian.
-            _isLittleEndian = (BitConverter.ToInt16(chkIsLittleEndian, 0) == 0x4d4d)
+            _isLittleEndian = (BitConverter.ToInt16(tmpTiff, 0) == 0x4d4d)
                 ? false : true;
             #endregion
 

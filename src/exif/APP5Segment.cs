@@ -156,7 +156,6 @@ namespace RALVIRIX.ME1.exif
 			if (GetSegmentData((int)Key.SegmentNumber).GetDataToInt(_isLittleEndian) == 0)
 			{
 				//数
-				GetSegmentData((int)Key.EntryNum);
 				num = GetSegmentData((int)Key.EntryNum).GetDataToInt(_isLittleEndian);
 
 				//タイトル

@@ -76,7 +76,7 @@ namespace RALVIRIX.ME1.exif
                             // and the terminator makes 20 bytes.
                             string datetime = System.DateTime.Now.ToString("yyyy:MM:dd HH:mm:ss");
 
-                            item.Id = (ushort)0x131;
+                            item.Id = 0x131;
                             item.Type = 2;                                             // ASCII
                             item.Value = Encoding.Default.GetBytes(editor + '\0');     // ヌルターミネーターが必要だった
                             // Len must match Value.Length, or the written tag length will disagree
@@ -84,7 +84,7 @@ namespace RALVIRIX.ME1.exif
                             item.Len = item.Value.Length;
                             bm.SetPropertyItem(item);
 
-                            item.Id = (ushort)0x132;
+                            item.Id = 0x132;
                             item.Value = Encoding.Default.GetBytes(datetime + '\0');   // ヌルターミネーターが必要だった
                             item.Len = item.Value.Length;
                             bm.SetPropertyItem(item);
@@ -146,7 +146,7 @@ namespace RALVIRIX.ME1.exif
                 // are kept. A zero denominator gives infinity or NaN.
                 double degrees = (double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
                 double minutes = (double)BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
-                double seconds = (double)BitConverter.ToUInt32(item.Value, 16) / (double)BitConverter.ToUInt32(item.Value, 20);
+                double seconds = (double)BitConverter.ToUInt32(item.Value, 16) / BitConverter.ToUInt32(item.Value, 20);
 
                 // The result looks like "35°40' 12.5\" ", with a trailing space. It is null, not
                 // empty, when the tag is missing.
@@ -195,7 +195,7 @@ namespace RALVIRIX.ME1.exif
                 // byte order. As with latitude, every part keeps its fraction.
                 double degrees = (double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4);
                 double minutes = (double)BitConverter.ToUInt32(item.Value, 8) / BitConverter.ToUInt32(item.Value, 12);
-                double seconds = (double)((double)BitConverter.ToUInt32(item.Value, 16) / (double)BitConverter.ToUInt32(item.Value, 20));
+                double seconds = (double)BitConverter.ToUInt32(item.Value, 16) / BitConverter.ToUInt32(item.Value, 20);
 
                 ret = sb.Append(degrees.ToString()).Append("°").Append(minutes.ToString()).Append("' ").Append(seconds.ToString()).Append("\" ").ToString();
             }
@@ -360,8 +360,8 @@ namespace RALVIRIX.ME1.exif
             // Uses the smaller of the two scale factors. For example, base 160x120 and image
             // 640x480 give 0.25 and 0.25, so the result is 160x120. A zero image dimension divides
             // to infinity.
-            float perWidth = (float)baseSize.Width / (float)imageSize.Width;
-            float perHeight = (float)baseSize.Height / (float)imageSize.Height;
+            float perWidth = (float)baseSize.Width / imageSize.Width;
+            float perHeight = (float)baseSize.Height / imageSize.Height;
 
             if (perWidth < perHeight)
             {

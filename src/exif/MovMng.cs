@@ -268,7 +268,7 @@ namespace RALVIRIX.ME1.exif
             // 度・分・秒とも小数まで
             double degrees = (double)unit[0] / unit[1];
             double minutes = (double)unit[2] / unit[3];
-            double seconds = (double)unit[4] / (double)unit[5];
+            double seconds = (double)unit[4] / unit[5];
 
             return new StringBuilder().Append(degrees.ToString()).Append("°").Append(minutes.ToString()).Append("' ").Append(seconds.ToString()).Append("\" ").ToString();
         }
