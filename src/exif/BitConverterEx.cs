@@ -15,7 +15,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="isLittleEndian">尾の取り扱い １ならリトルエンディアン</param>
         /// <returns>変換後</returns>
         public static byte[] GetBytes(ushort value, bool isLittleEndian)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             byte[] data = BitConverter.GetBytes(value);
 
@@ -36,7 +36,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="isLittleEndian">尾の取り扱い １ならリトルエンディアン</param>
         /// <returns>変換後</returns>
         public static byte[] GetBytesInt32(int value, bool isLittleEndian)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             byte[] data = BitConverter.GetBytes(value);
 
@@ -56,7 +56,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="isLittleEndian">尾の取り扱い １ならリトルエンディアン</param>
         /// <returns>変換後</returns>
         public static ushort ToUInt16(byte[] value, int startIndex, bool isLittleEndian)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             if (BitConverter.IsLittleEndian != isLittleEndian)
             {
@@ -78,7 +78,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="isLittleEndian">尾の取り扱い １ならリトルエンディアン</param>
         /// <returns>変換後</returns>
         public static int ToInt32(byte[] value, int startIndex, bool isLittleEndian)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             // The same in-place reversal applies here; callers pass a fresh 4-byte buffer with
             // startIndex 0.
@@ -98,7 +98,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="isLittleEndian">尾の取り扱い １ならリトルエンディアン</param>
         /// <returns>変換後</returns>
         public static uint ToUInt32(byte[] value, int startIndex, bool isLittleEndian)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             // Reverses the caller's array in place, with the same startIndex limit as above.
             if (BitConverter.IsLittleEndian != isLittleEndian)

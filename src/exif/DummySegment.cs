@@ -15,7 +15,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="seekHead">ファイル位置情報</param>
         /// <returns>成功時true,失敗時false</returns>
         public override bool SetData(byte[] fileData, ref int seekHead)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             SegmentData sdata;
 
@@ -83,7 +83,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="data">メモ情報</param>
         /// <returns>常にfalse</returns>
         public override bool SetData(List<string[]> data)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             return false;
         }
@@ -93,7 +93,7 @@ namespace RALVIRIX.ME1.exif
         /// </summary>
         /// <returns>常にnull</returns>
         public override List<string[]> GetMemoData()
-        {                                                   // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                                   // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             return null;
         }
@@ -130,7 +130,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="seekHead">ファイル位置情報</param>
         /// <returns>成功時true,失敗時false</returns>
         public override bool SetDataMov(byte[] fileData, ref int seekHead)
-        {                                       // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                       // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             SegmentData sdata;
 
@@ -194,7 +194,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="data">指定されたセグメントデータ</param>
         /// <returns>成功時true,失敗時false</returns>
         public override bool SetDataMov(int key, byte[] data)
-        {                                                   // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                                   // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             bool ret = false;
             int index = 0;
@@ -217,7 +217,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="key">置き換えるセグメント</param>
         /// <param name="data">置き換えるデータ</param>
         private void ReplaceSegmentData(int key, SegmentData data)
-        {                               // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                               // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             // セグメントのインデックス取得
             int index = GetSegmentDataIndex(key);

@@ -20,7 +20,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="baseSize">ベースとする大きさ</param>
         /// <returns>指定したファイルのサムネイル（失敗時 null )</returns>
         public static Bitmap GetThumbnail(string fileName, Size baseSize)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             // Stays null when the file has no property 0x501B or GetPropertyItem fails; callers
             // must check for null.
@@ -48,7 +48,7 @@ namespace RALVIRIX.ME1.exif
         /// </summary>
         /// <param name="fileName">ファイルのパス</param>
         public static void SetModifyDataAndSoftware(string fileName)
-        {   // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {   // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             // The image is read from a temporary copy so that fileName is not held open by the
             // stream while Save writes to that same path.
@@ -111,7 +111,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="fileName">画像ファイル名</param>
         /// <returns>緯度の方位</returns>
         public static string GetGPSLatitudeRef(string fileName)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             string ret = string.Empty;
 
@@ -133,7 +133,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="fileName">画像ファイル名</param>
         /// <returns>緯度</returns>
         public static string GetGPSLatitude(string fileName)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             string ret = null;
 
@@ -162,7 +162,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="fileName">画像ファイル名</param>
         /// <returns>経度の方位</returns>
         public static string GetGPSLongitudeRef(string fileName)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             string ret = string.Empty;
 
@@ -182,7 +182,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="fileName">画像ファイル名</param>
         /// <returns>経度</returns>
         public static string GetGPSLongitude(string fileName)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             string ret = null;
 
@@ -209,7 +209,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="fileName">画像ファイル名</param>
         /// <returns>元のイメージの生成日付、時刻</returns>
         public static DateTime GetDateTimeOriginal(string fileName)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             // When the tag is missing, not ASCII (type 2), or cannot be parsed, the result is
             // DateTime.MinValue.
@@ -262,7 +262,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="fileName">ファイル名</param>
         /// <returns>著作権表示情報</returns>
         public static string GetCopyright(string fileName)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             string ret = string.Empty;
 
@@ -282,7 +282,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="fileName">画像ファイル名</param>
         /// <returns>測地系</returns>
         public static string GetGPSMapDatum(string fileName)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             string ret = string.Empty;
 
@@ -303,7 +303,7 @@ namespace RALVIRIX.ME1.exif
         /// <param name="exifTag">Exif情報の項目番号</param>
         /// <returns>Exif情報項目(失敗時 null)</returns>
         private static PropertyItem GetPropertyItem(string fileName, int exifTag)
-        {                                           // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+        {                                           // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
             // Returns the first item whose Id equals exifTag, or null on a missing tag, an
             // unreadable image or an IO failure.

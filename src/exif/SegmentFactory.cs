@@ -4,7 +4,7 @@ namespace RALVIRIX.ME1.exif
     /// セグメント生成クラス
     /// </summary>
     internal class SegmentFactory
-    {                                               // 内部で例外とする場合は呼出側「FxCopr」の対応が必要
+    {                                               // 内部で例外とする場合は呼出側「FxCop」の対応が必要
 
         /// <summary>
         /// セグメント生成処理
